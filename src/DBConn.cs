@@ -102,8 +102,20 @@ public class DBConn
         dbconn = null;
     }
 
+    // Enlaza los valores como parametros @p0, @p1, ...
+    private void agregarParametros(IDbCommand cmnd, object[] valores)
+    {
+        for (int i = 0; i < valores.Length; i++)
+        {
+            IDbDataParameter parametro = cmnd.CreateParameter();
+            parametro.ParameterName = "@p" + i;
+            parametro.Value = valores[i];
+            cmnd.Parameters.Add(parametro);
+        }
+    }
+
     // Realiza los Selects 
-    public IDataReader executeSelect(String query)
+    public IDataReader executeSelect(String query, params object[] valores)
     {
         // The caller owns the returned reader and should close it before closeConnection, as
         // AbreDB does.
@@ -111,6 +123,7 @@ public class DBConn
         IDataReader reader;
 
         cmnd_read.CommandText = query;
+        agregarParametros(cmnd_read, valores);
 
         reader = cmnd_read.ExecuteReader();
 
@@ -134,11 +147,12 @@ public class DBConn
     }
 
     // Realiza los actualizar
-    public void makeUpdate(String query)
+    public void makeUpdate(String query, params object[] valores)
     {
         IDbCommand cmnd_read = dbconn.CreateCommand();
 
         cmnd_read.CommandText = query;
+        agregarParametros(cmnd_read, valores);
         cmnd_read.ExecuteNonQuery();
 
         cmnd_read.Dispose();

@@ -1,9 +1,6 @@
 using System;
 using AssemblyCSharp;
 using UnityEngine;
-using UnityEngine.PlayerLoop;
-using UnityEngine.Rendering;
-using UnityEngine.SocialPlatforms;
 
 
 public class LoadCharacters : MonoBehaviour
