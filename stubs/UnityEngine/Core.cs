@@ -108,6 +108,7 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() => componentes.OfType<T>().FirstOrDefault();
+        public T[] GetComponents<T>() => componentes.OfType<T>().ToArray();
 
         public void SetActive(bool valor)
         {
@@ -352,8 +353,12 @@ namespace UnityEngine
     public static class Application
     {
         /// <summary>Where the database copy and PlayerPrefs live; the host or a test sets it.</summary>
-        public static string persistentDataPath { get; set; } =
-            Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "colorear");
+        public static string persistentDataPath
+        {
+            get => Directory.CreateDirectory(datos).FullName;
+            set => datos = value;
+        }
+        static string datos = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "colorear");
         public static string dataPath => AppContext.BaseDirectory.TrimEnd('/');
         public static string streamingAssetsPath => dataPath + "/StreamingAssets";
 
@@ -398,7 +403,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value)
         {
             Valores()[key] = value;
-            Directory.CreateDirectory(Application.persistentDataPath);
             File.WriteAllLines(ruta, valores.Select(p => p.Key + "=" + p.Value));
         }
     }

@@ -244,6 +244,7 @@ namespace UnityEngine
         internal string estado;
         public float normalizedTime { get; internal set; }
         public bool IsName(string name) => name == estado;
+        public override string ToString() => estado;
     }
 
     /// <summary>Keeps the state last played; normalizedTime is the seconds since Play.</summary>
