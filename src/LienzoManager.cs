@@ -83,9 +83,9 @@ public class LienzoManager : MonoBehaviour {
         pojoObjetivo.modelo.GetComponent<Renderer>().material.SetTextureScale("_SpriteCara", new Vector2(0.7f,0.7f));
         pojoObjetivo.modelo.GetComponent<Renderer>().material.SetTextureScale("_MascaraSprite", new Vector2(0.7f, 0.7f));
 
-        // The int version of Random.Range excludes the maximum, so the last brush in listaBrushes
-        // is never picked.
-        Transform deco = Instantiate(listaBrushes[Random.Range(0,listaBrushes.Count - 1)],referenciaDecal.position,referenciaDecal.rotation) as Transform;
+        // The int version of Random.Range excludes the maximum, so any brush in listaBrushes can be
+        // picked.
+        Transform deco = Instantiate(listaBrushes[Random.Range(0,listaBrushes.Count)],referenciaDecal.position,referenciaDecal.rotation) as Transform;
 		// Tags go Brush2, Brush1, Brush0 and so on; each tag has to exist in the tag manager, or
 		// assigning it throws.
 		brushID--;

@@ -50,9 +50,8 @@ public class ReadTexture : MonoBehaviour
         }
 
         float p = 0;
-        // Integer division truncates before the float assignment: 199 white pixels out of 400
-        // gives 49, not 49.75. A zero-sized mask divides by zero.
-        p = (numWhite * 100) / (width * height);
+        // Float division keeps the fraction: 199 white pixels out of 400 gives 49.75.
+        p = (numWhite * 100f) / (width * height);
         return p;
     }
 

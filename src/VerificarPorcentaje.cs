@@ -55,9 +55,8 @@ public class VerificarPorcentaje : MonoBehaviour {
 
 
         float percentage = 0f;
-        // Integer division cuts the result down before it goes to float, e.g. 1 white pixel out of
-        // 512×512 gives 0.
-        percentage = cantBlancos * 100 / (width * height);
+        // Float division keeps the fraction, e.g. 1 white pixel out of 512×512 gives about 0.0004.
+        percentage = cantBlancos * 100f / (width * height);
 
         totalPorcentaje = percentage;
 		yield return true;

@@ -45,13 +45,13 @@ public class PruebasBanco : Escena
     }
 
     [Fact]
-    public void LosLectoresCuentanLaParteBlancaSinDecimales()
+    public void LosLectoresCuentanLaParteBlancaExacta()
     {
         Abrir(Escenas.Banco);
         Esperar(1.1f);
         Assert.Equal(50, Buscar<VerificarPorcentaje>("VerificarPorcentaje").totalPorcentaje);
         Texture2D mascara = new Texture2D(20, 20);
         mascara.SetPixels(Enumerable.Range(0, 400).Select(i => i < 199 ? Color.white : new Color(1, 1, 0.99f)).ToArray());
-        Assert.Equal(49, Buscar<ReadTexture>("ReadTexture").calculateColoredPercentage(mascara));
+        Assert.Equal(49.75f, Buscar<ReadTexture>("ReadTexture").calculateColoredPercentage(mascara));
     }
 }
