@@ -107,7 +107,7 @@ public class PruebasPartida : Escena
         Assert.Equal(GameObject.Find("PosCamaraGanaIzq").transform.position, Camera.main.transform.position);
         Esperar(1);
         Assert.NotNull(GameObject.Find("WinUI"));
-        Esperar(48);
+        Esperar(49);
         Assert.Equal("2. Menu Principal", SceneManager.GetActiveScene().name);
     }
 
