@@ -1,4 +1,4 @@
--- Base de datos de Cosquillas: esquema y datos iniciales
+-- Base de datos del juego: esquema y datos iniciales
 CREATE TABLE users (id INTEGER PRIMARY KEY, name TEXT);
 CREATE TABLE trucos (id INTEGER PRIMARY KEY, nombre TEXT, modelo TEXT, textura_bn TEXT, textura_color TEXT, avatar TEXT, bloqueado INTEGER);
 CREATE TABLE usuarios_trucos (id_usuario INTEGER REFERENCES users(id), id_truco INTEGER REFERENCES trucos(id), PRIMARY KEY (id_usuario, id_truco));
