@@ -4,13 +4,14 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
+using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
 /// The start: plays the game's scenes from build index 0 and reads commands from standard input,
-/// one a line (open, wait, tap, drag, press, look). COLOREAR_DATOS points persistentDataPath and
-/// PlayerPrefs at another folder.
+/// one a line (open, wait, tap, drag, press, slide, look). COLOREAR_DATOS points persistentDataPath
+/// and PlayerPrefs at another folder.
 /// </summary>
 public static class Program
 {
@@ -56,11 +57,14 @@ public static class Program
             case "press":
                 Presionar(p[1], p[2], p.Length > 3 ? p[3] : null);
                 break;
+            case "slide":
+                (GameObject.Find(p[1]) ?? throw new Exception("no object " + p[1])).GetComponent<Slider>().value = F(2);
+                break;
             case "look":
                 Mirar();
                 break;
             default:
-                Console.WriteLine("? open SCENE | wait SECONDS | tap X Y | drag X1 Y1 X2 Y2 | press OBJECT METHOD [ARG] | look");
+                Console.WriteLine("? open SCENE | wait SECONDS | tap X Y | drag X1 Y1 X2 Y2 | press OBJECT METHOD [ARG] | slide OBJECT VALUE | look");
                 break;
         }
     }
@@ -102,7 +106,7 @@ public static class Program
             Console.WriteLine("scene: " + SceneManager.GetSceneAt(i).name + (SceneManager.GetSceneAt(i) == SceneManager.GetActiveScene() ? " (active)" : ""));
         foreach (GameObject go in Engine.Objects.Where(o => o.activeSelf))
         {
-            Console.WriteLine(go.name + " " + go.transform.position);
+            Console.WriteLine(go.name + " " + go.transform.position + " " + go.transform.rotation);
             foreach (Component c in go.GetComponents<Component>().Where(c => !(c is Transform)))
                 Console.WriteLine("  " + c.GetType().Name + Describir(c));
         }
@@ -116,7 +120,7 @@ public static class Program
             case Text t: texto = $" \"{t.text}\""; break;
             case Image im: texto = FormattableString.Invariant($" sprite={im.sprite} fill={im.fillAmount:F2} color={im.color}"); break;
             case Renderer r when r.sharedMaterial != null:
-                texto = " " + string.Join(" ", r.sharedMaterial.textures.Select(x => x.Key + "=" + x.Value)
+                texto = " " + string.Join(" ", r.sharedMaterial.textures.Select(x => x.Key + "=" + Textura(x.Value))
                     .Concat(r.sharedMaterial.floats.Select(x => FormattableString.Invariant($"{x.Key}={x.Value}")))); break;
             case AudioSource a: texto = FormattableString.Invariant($" clip={a.clip} playing={a.isPlaying} mute={a.mute} volume={a.volume:F1}"); break;
             case Slider s: texto = FormattableString.Invariant($" value={s.value}"); break;
@@ -127,7 +131,12 @@ public static class Program
         {
             object v = f.GetValue(c);
             texto += $" {f.Name}={(v is ICollection l ? l.Count + " items" : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture))}";
+            if (v is AudioMixer m) texto += string.Concat(m.values.Select(x => FormattableString.Invariant($" {x.Key}={x.Value}")));
         }
         return texto;
     }
+
+    /// <summary>A texture by its name; one without a name by its size and share of pure white pixels.</summary>
+    static string Textura(Texture t) => !string.IsNullOrEmpty(t?.name) || !(t is Texture2D t2) ? t?.name
+        : FormattableString.Invariant($"{t.width}x{t.height} white={100f * t2.GetPixels().Count(c => c.r == 1 && c.g == 1 && c.b == 1) / (t.width * t.height):0.#}%");
 }
