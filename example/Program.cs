@@ -137,6 +137,7 @@ public static class Program
     }
 
     /// <summary>A texture by its name; one without a name by its size and share of pure white pixels.</summary>
-    static string Textura(Texture t) => !string.IsNullOrEmpty(t?.name) || !(t is Texture2D t2) ? t?.name
-        : FormattableString.Invariant($"{t.width}x{t.height} white={100f * t2.GetPixels().Count(c => c.r == 1 && c.g == 1 && c.b == 1) / (t.width * t.height):0.#}%");
+    static string Textura(Texture t) => t is Texture2D t2 && string.IsNullOrEmpty(t2.name)
+        ? FormattableString.Invariant($"{t.width}x{t.height} white={100f * t2.GetPixels().Count(c => c.r == 1 && c.g == 1 && c.b == 1) / (t.width * t.height):0.#}%")
+        : t?.name;
 }
