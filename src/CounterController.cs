@@ -21,9 +21,10 @@ public class CounterController : MonoBehaviour
         
         if (timeLeft <= 0)
         {
-            // Runs on every frame once time is up, so the unload is requested again each frame
-            // until the object goes away.
+            // Asked once: the script turns itself off so the unload is not requested again while
+            // the scene is going away.
             SceneManager.UnloadSceneAsync("6.7. Contador Juego Interfaz");
+            enabled = false;
         }
     }
 }

@@ -386,7 +386,8 @@ public class LienzoContainer : MonoBehaviour
 	}
 
     /// <summary>
-    /// Releases the GPU memory of the render texture that LienzoManager made for this container.
+    /// Releases the GPU memory of the render texture that LienzoManager made for this container,
+    /// and the readback texture that iniciar made.
     /// </summary>
     void OnDestroy()
     {
@@ -396,5 +397,6 @@ public class LienzoContainer : MonoBehaviour
             renderTex.Release();
             Destroy(renderTex);
         }
+        Destroy(tex);
     }
 }

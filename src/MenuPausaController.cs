@@ -205,9 +205,9 @@ public class MenuPausaController : MonoBehaviour {
 
     public void loadMenuPrincipal()
     {
-        // Calls pauseGame first so timeScale goes back to 1, but only if the game was paused. If
-        // it was not, the next scene starts with timeScale at 0 until a Start resets it.
-        pauseGame();
+        // Calls pauseGame first so timeScale goes back to 1, but only if the game was paused;
+        // otherwise the toggle would pause it and the next scene would start frozen.
+        if (juegoPausado) pauseGame();
         SceneManager.LoadScene("2. Menu Principal", LoadSceneMode.Single);
 
     }

@@ -248,8 +248,8 @@ public class MostrarPorcentajeUI : MonoBehaviour
 
         yield return new WaitForSeconds(18);
 
-        GameObject.Find("audioPersonajeIzq").GetComponent<AudioSource>().clip = audioIni;
-        GameObject.Find("audioPersonajeIzq").GetComponent<AudioSource>().Play();
+        GameObject.Find("audioBaseMundo").GetComponent<AudioSource>().clip = audioIni;
+        GameObject.Find("audioBaseMundo").GetComponent<AudioSource>().Play();
 
         yield return new WaitForSeconds(30);
 

@@ -2,7 +2,8 @@ using UnityEngine;
 using System.Collections.Generic;
 
 /// <summary>
-/// Two-canvas painter. Decals are baked into whichever canvas was hit last, chosen by lienzoUno.
+/// Two-canvas painter. Each canvas's decals are baked into that canvas; lienzoUno tells which
+/// canvas was hit last.
 /// </summary>
 public class Pintar : MonoBehaviour {
 
@@ -45,7 +46,7 @@ public class Pintar : MonoBehaviour {
 		}
 	}
 
-	void MergeTexture()
+	void MergeTexture(bool lienzoUno)
 	{
 		int width = 0;
 		int height = 0;
@@ -63,7 +64,7 @@ public class Pintar : MonoBehaviour {
 			height = canvasTexture02.height;
 		}
 
-		// A new Texture2D is made on every merge and the old one is not destroyed.
+		// A new Texture2D is made on every merge; the one it replaces is destroyed below.
 		Texture2D screenShotTexture = new Texture2D(width, height,TextureFormat.RGB24,false);
 		screenShotTexture.ReadPixels(new Rect(0, 0,width, height), 0, 0);
 
@@ -73,10 +74,12 @@ public class Pintar : MonoBehaviour {
 
 		if (lienzoUno) 
 		{
+			Destroy(lienzo01.GetComponent<Renderer>().material.mainTexture as Texture2D);
 			lienzo01.GetComponent<Renderer>().material.mainTexture = screenShotTexture;
 		}
 		else 
 		{
+			Destroy(lienzo02.GetComponent<Renderer>().material.mainTexture as Texture2D);
 			lienzo02.GetComponent<Renderer>().material.mainTexture = screenShotTexture;
 		}
 	}
@@ -114,8 +117,7 @@ public class Pintar : MonoBehaviour {
 			uvWorldPosition.x = pixelUV.x;
 			uvWorldPosition.y = pixelUV.y;
 			uvWorldPosition.z = 0.0f;
-			// Sets which canvas transformar, crearDecal and MergeTexture use, so it must come
-			// before them.
+			// Sets which canvas transformar and crearDecal use, so it must come before them.
 			lienzoUno = (hit.transform.name == "pisoApintar");
 			return true;
 		}
@@ -136,8 +138,7 @@ public class Pintar : MonoBehaviour {
 			lista02.Add (d);
 		}
 
-		// Both lists are checked, but MergeTexture reads the canvas chosen by lienzoUno, not the
-		// list being cleared.
+		// Both lists are checked, and each one is baked into its own canvas.
 		if (lista01.Count > limiteDecals) 
 		{
 			limpiarLienzo01 ();
@@ -157,7 +158,7 @@ public class Pintar : MonoBehaviour {
 		}
 		lista01 = new List<Transform> ();
 
-		MergeTexture();
+		MergeTexture(true);
 	}
 
 	void limpiarLienzo02()
@@ -167,7 +168,7 @@ public class Pintar : MonoBehaviour {
 			Destroy(d.gameObject);
 		}
 		lista02 = new List<Transform> ();
-		MergeTexture();
+		MergeTexture(false);
 	}
 
 }

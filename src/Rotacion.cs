@@ -41,8 +41,8 @@ public class Rotacion : MonoBehaviour
             yield return false;
         }
 
-        // Only the outer loop is stopped. A rotar coroutine that is already running keeps its own
-        // chain and may still write the rotation.
+        // Only the outer loop is stopped. A rotar coroutine that is already running ends on its own
+        // once estado is above 0, so it no longer writes the rotation.
         StopCoroutine(corutinaRotacion);
 
         float tiempoTotal = 1f;
@@ -102,7 +102,7 @@ public class Rotacion : MonoBehaviour
     {
 
         float contador = 0;
-        while(contador < tiempo)
+        while(contador < tiempo && scriptPorcentaje.estado <= 0)
         {
             // While paused, neither the angle nor the elapsed time advances, so the burst resumes
             // where it left off.

@@ -81,6 +81,13 @@ public class SelectLevel : MonoBehaviour
             // levels needs at least as many entries as the world has levels, or the index goes out
             // of range.
             levels[i].GetComponent<Image>().sprite = spritelevel;
+            levels[i].SetActive(true);
+        }
+
+        // Buttons past this world's levels are hidden, so none keeps another world's level.
+        for (var i = listaLevels.Count; i < levels.Count; i++)
+        {
+            levels[i].SetActive(false);
         }
         
         chageBackgroundWorld();

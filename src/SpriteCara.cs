@@ -157,8 +157,7 @@ public class SpriteCara : MonoBehaviour
         int random = -1;
         if(lienzoContainer.estadoGameplay == 0)
         {
-            // Random.value can be 1.0, which would make the index equal to Count.
-            random = (int)(UnityEngine.Random.value * listadoCarasNegativas.Count);
+            random = UnityEngine.Random.Range(0, listadoCarasNegativas.Count);
         }
         else if(lienzoContainer.estadoGameplay == 1)
         {

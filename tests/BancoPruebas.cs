@@ -18,10 +18,15 @@ public class PruebasBanco : Escena
         Assert.Empty(Object.FindObjectsOfType<SpriteRenderer>());
         Texture2D lienzo = (Texture2D)Buscar<Renderer>("Lienzo01").material.mainTexture;
         Assert.Contains(Color.white, lienzo.GetPixels());
-        Assert.Null(Buscar<Renderer>("Lienzo02").sharedMaterial);
+        Assert.DoesNotContain(Color.white, ((Texture2D)Buscar<Renderer>("Lienzo02").material.mainTexture).GetPixels());
 
+        // Un trazo del segundo lienzo al primero: cada lienzo guarda lo suyo y la textura anterior se libera
         Tocar(796, 360, TouchPhase.Began);
         Assert.Single(Object.FindObjectsOfType<SpriteRenderer>(), d => d.transform.position.x > 15 && d.transform.position.x < 25);
+        Tocar(484, 360, TouchPhase.Moved);
+        Tocar(484, 360, TouchPhase.Ended);
+        Assert.Contains(Color.white, ((Texture2D)Buscar<Renderer>("Lienzo02").material.mainTexture).GetPixels());
+        Assert.True(lienzo.destroyed);
     }
 
     [Fact]

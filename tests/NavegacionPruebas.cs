@@ -60,7 +60,13 @@ public class PruebasNavegacion : Escena
     public void UnNivelBloqueadoNoTomaClicsYDeslizarCambiaDeMundoDandoLaVuelta()
     {
         Abrir("4. Mundo niveles");
+        // Un boton mas que los niveles de cada mundo
+        GameObject sobrante = new GameObject("Nivel4");
+        sobrante.AddComponent<Image>();
+        sobrante.AddComponent<Button>();
+        Buscar<SelectLevel>("SelectLevel").levels.Add(sobrante);
         Esperar(0.1f);
+        Assert.False(sobrante.activeSelf);
         Assert.True(Buscar<Button>("Nivel1").enabled);
         Assert.False(Buscar<Button>("Nivel2").enabled);
         Assert.Equal("Nivel2_Bloqueado", Buscar<Image>("Nivel2").sprite.name);
@@ -70,6 +76,7 @@ public class PruebasNavegacion : Escena
         Deslizar(900, 300);
         Assert.Equal("Mundo2", Buscar<Image>("FondoMundo").sprite.name);
         Assert.Equal("Nivel4_Bloqueado", Buscar<Image>("Nivel1").sprite.name);
+        Assert.False(sobrante.activeSelf);
         Deslizar(900, 300);
         Assert.Equal("Mundo1", Buscar<Image>("FondoMundo").sprite.name);
         Deslizar(300, 900);

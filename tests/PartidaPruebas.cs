@@ -107,7 +107,12 @@ public class PruebasPartida : Escena
         Assert.Equal(GameObject.Find("PosCamaraGanaIzq").transform.position, Camera.main.transform.position);
         Esperar(1);
         Assert.NotNull(GameObject.Find("WinUI"));
-        Esperar(49);
+        Esperar(19);
+        // El giro al azar ya no pisa el giro final, y vuelve la musica del mundo
+        Assert.Equal(Quaternion.LookRotation(Vector3.back), derecho.transform.rotation);
+        Assert.Equal("musicaMundo", musica.clip.name);
+        Assert.True(musica.isPlaying);
+        Esperar(30);
         Assert.Equal("2. Menu Principal", SceneManager.GetActiveScene().name);
     }
 
@@ -150,7 +155,10 @@ public class PruebasPartida : Escena
         pausa.openRestartView();
         Assert.True(pausa.reStartview.activeSelf);
 
+        // En pausa, salir vuelve a correr el tiempo; sin pausa, no lo detiene
         pausa.pauseGame();
+        pausa.loadMenuPrincipal();
+        Assert.Equal(1, Time.timeScale);
         pausa.loadMenuPrincipal();
         Esperar(0.1f);
         Assert.Equal(1, Time.timeScale);
