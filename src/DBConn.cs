@@ -90,7 +90,7 @@ public class DBConn
 
         DebugManager.GetInstancia().AddMensaje("openAt:" + URLConn);
         // Each call creates a new connection object and replaces the previous dbconn reference.
-        dbconn = (IDbConnection)new SqliteConnection("URI=file:" + URLConn);
+        dbconn = new SqliteConnection("URI=file:" + URLConn);
         dbconn.Open();
         DebugManager.GetInstancia().AddMensaje("opened!");
     }

@@ -248,7 +248,7 @@ public class LienzoContainer : MonoBehaviour
 
 	private void crearDecal(Vector3 posicion)
 	{
-		Transform d = Instantiate(decal, posicion, decal.rotation) as Transform;
+		Transform d = Instantiate(decal, posicion, decal.rotation);
 		listaDecals.Add(d);
 		// With limiteDecals N, the merge runs on decal N+1 and the list starts empty again.
 		if (listaDecals.Count > limiteDecals)

@@ -63,11 +63,11 @@ public class LienzoManager : MonoBehaviour {
 	{
 		// The canvas position offsetGeneral has to match the offsetPOSX passed to iniciar, or
 		// decals land off the canvas.
-		Transform cont = Instantiate (objContainer, Vector3.zero, Quaternion.identity) as Transform;
+		Transform cont = Instantiate (objContainer, Vector3.zero, Quaternion.identity);
 		LienzoContainer conc = cont.GetComponent<LienzoContainer> ();
 		RenderTexture re = crearRenderTexture ();
-		Transform lienzo = Instantiate (referenciaLienzo, Vector3.right * offsetGeneral, referenciaLienzo.rotation) as Transform;
-		Transform camara = Instantiate (referenciaCamara, Vector3.right * offsetGeneral + (Vector3.up * 5), referenciaCamara.rotation)as Transform;
+		Transform lienzo = Instantiate (referenciaLienzo, Vector3.right * offsetGeneral, referenciaLienzo.rotation);
+		Transform camara = Instantiate (referenciaCamara, Vector3.right * offsetGeneral + (Vector3.up * 5), referenciaCamara.rotation);
 		camara.GetComponent<Camera> ().targetTexture = re;
 		lienzo.GetComponent<Renderer> ().material.mainTexture = pojoObjetivo.texturaNegra;
 		pojoObjetivo.modelo.GetComponent<Renderer> ().material.SetTexture ("_MainTex", pojoObjetivo.texturaColor);
@@ -85,7 +85,7 @@ public class LienzoManager : MonoBehaviour {
 
         // The int version of Random.Range excludes the maximum, so any brush in listaBrushes can be
         // picked.
-        Transform deco = Instantiate(listaBrushes[Random.Range(0,listaBrushes.Count)],referenciaDecal.position,referenciaDecal.rotation) as Transform;
+        Transform deco = Instantiate(listaBrushes[Random.Range(0,listaBrushes.Count)],referenciaDecal.position,referenciaDecal.rotation);
 		// Tags go Brush2, Brush1, Brush0 and so on; each tag has to exist in the tag manager, or
 		// assigning it throws.
 		brushID--;

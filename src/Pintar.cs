@@ -128,7 +128,7 @@ public class Pintar : MonoBehaviour {
 
 	void crearDecal(Vector3 posicion)
 	{
-		Transform d  = Instantiate(decal, posicion, decal.rotation) as Transform;
+		Transform d  = Instantiate(decal, posicion, decal.rotation);
 		if (lienzoUno) 
 		{
 			lista01.Add (d);
