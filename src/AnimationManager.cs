@@ -22,7 +22,6 @@ public class AnimationManager : MonoBehaviour
 
     private void Start()
     {
-        CRUDTrucos cRUDTrucos = new CRUDTrucos();
         animsPositive = new List<string>();
         animsNegative = new List<string>();
         

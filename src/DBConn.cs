@@ -21,13 +21,10 @@ public class DBConn
         // its changes are kept across runs.
         URLConn = Application.persistentDataPath + "/CosquillasDB_V4_2.db";
 
-        //Path of database file
-        string filepath = Application.persistentDataPath + "/CosquillasDB_V4_2.db";
-        string androidpath = Application.persistentDataPath + "/CosquillasDB_V4_2.db";
         //Check if database file exists inside the directory
-        if (!File.Exists(filepath))
+        if (!File.Exists(URLConn))
         {
-            Debug.LogWarning("File \"" + filepath + "\" does not exist. Attempting to create from \"" + Application.dataPath + "!/assets/CosquillasDB_V4_2.db");
+            Debug.LogWarning("File \"" + URLConn + "\" does not exist. Attempting to create from \"" + Application.dataPath + "!/assets/CosquillasDB_V4_2.db");
             //Create a point or path for the location of the sqlite file on android.
             var database = "jar:file://" + Application.dataPath + "!/assets/CosquillasDB_V4_2.db";
             DebugManager.GetInstancia().AddMensaje("path2:" + database);
@@ -35,9 +32,8 @@ public class DBConn
             var loadDb = new WWW(database);
             // Blocks until the read completes, so WriteAllBytes receives the whole file.
             while (!loadDb.isDone) { }
-            File.WriteAllBytes(filepath, loadDb.bytes);
+            File.WriteAllBytes(URLConn, loadDb.bytes);
         }
-        URLConn = androidpath;
         DebugManager.GetInstancia().AddMensaje("URLConn:" + URLConn);
     }
 

@@ -229,13 +229,7 @@ public class LienzoContainer : MonoBehaviour
 
 	private void mergeTexture()
 	{
-		int width = 0;
-		int height = 0;
-		   
 		RenderTexture.active = renderTex;
-
-		width = renderTex.width;
-		height = renderTex.height;
 
         // Reads from RenderTexture.active, so it must come after the assignment above and before
         // the reset to null.
@@ -353,12 +347,9 @@ public class LienzoContainer : MonoBehaviour
 			}
 		}
 
-        float percentage = 0f;
         // Treats 0.7 × 0.7 = 49% of the texture as full coverage, so the result can go over 100.
         // For 512×512 the divisor is 128450.
-        percentage = sumatoriaPix * 100 / (width*height*.7f*.7f);
-
-        totalPorcentaje = percentage;
+        totalPorcentaje = sumatoriaPix * 100 / (width*height*.7f*.7f);
 
 		yield return true;
 	}

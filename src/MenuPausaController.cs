@@ -191,16 +191,14 @@ public class MenuPausaController : MonoBehaviour {
     public void updateLifeCharacterLeft()
     {
         Image image = vidaLeft.GetComponent<Image>();
-        float valor = 0;
         // Always empties the bar. The fill is fixed at 0 and does not depend on the game.
-        image.fillAmount = valor;
+        image.fillAmount = 0;
     }
 
     public void updateLifeCharacterRight()
     {
         Image image = vidaRight.GetComponent<Image>();
-        float valor = 0;
-        image.fillAmount = valor;
+        image.fillAmount = 0;
     }
 
     public void loadMenuPrincipal()

@@ -49,10 +49,8 @@ public class ReadTexture : MonoBehaviour
             }
         }
 
-        float p = 0;
         // Float division keeps the fraction: 199 white pixels out of 400 gives 49.75.
-        p = (numWhite * 100f) / (width * height);
-        return p;
+        return (numWhite * 100f) / (width * height);
     }
 
 

@@ -88,8 +88,7 @@ public class ShowCharacterReward : MonoBehaviour
     private string loadFaceRandomPos()
     {
         CRUDFaces cRUDFaces = new CRUDFaces();
-        string textCara = cRUDFaces.getRandomFacePositive();
-        return textCara;
+        return cRUDFaces.getRandomFacePositive();
 
     }
     private Truco loadAllCharacters(int idTruco)

@@ -181,8 +181,7 @@ public class ShowCharacters : MonoBehaviour
     private string loadFaceRandomPos()
     {
         CRUDFaces cRUDFaces = new CRUDFaces();
-        string textCara =cRUDFaces.getRandomFacePositive();
-        return textCara;
+        return cRUDFaces.getRandomFacePositive();
         
     }
     private List<Truco> loadAllUnlockedCharacters()

@@ -54,11 +54,8 @@ public class VerificarPorcentaje : MonoBehaviour {
 		}
 
 
-        float percentage = 0f;
         // Float division keeps the fraction, e.g. 1 white pixel out of 512×512 gives about 0.0004.
-        percentage = cantBlancos * 100f / (width * height);
-
-        totalPorcentaje = percentage;
+        totalPorcentaje = cantBlancos * 100f / (width * height);
 		yield return true;
 	}
 
