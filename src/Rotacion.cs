@@ -142,8 +142,8 @@ public class Rotacion : MonoBehaviour
         if(timeLeft <= 0)
         {
             move = !move;
-            if (move) timeLeft = Random.value * 5f;
-            else timeLeft = Random.value * 2f;
+            if (move) timeLeft = Random.value * TIME_MOVING;
+            else timeLeft = Random.value * TIME_STILL;
         }
 
         if(move)
