@@ -58,7 +58,7 @@ public class MenuPausaController : MonoBehaviour {
     }
 
     /// <summary>
-    /// Not called anywhere in the shown code. It expects an Animator, a Rotacion, a MeshCollider
+    /// Not called anywhere. It expects an Animator, a Rotacion, a MeshCollider
     /// and a SpriteCara on the model.
     /// </summary>
     private void pausarJugador(Transform modelo, bool activar)

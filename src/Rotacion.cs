@@ -132,7 +132,7 @@ public class Rotacion : MonoBehaviour
     }
 
     /// <summary>
-    /// Nothing in the shown code calls this method.
+    /// Nothing calls this method.
     /// </summary>
     void UpdateOld()
     {
