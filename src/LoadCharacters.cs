@@ -93,7 +93,7 @@ public class LoadCharacters : MonoBehaviour
         animator.runtimeAnimatorController = Resources.Load<RuntimeAnimatorController>(ruta + "_Controller");
         
         //Asignamos un sprite negativo aleatorio a la mascara
-        String pathFacePos = loadFaceRandomNeg();
+        String pathFaceNeg = loadFaceRandomNeg();
         String pathMascaraFace = "Textures/Sprites/mascara_Face_v3";
         
         Material mat = new Material(brushSpriteShader);
@@ -104,7 +104,7 @@ public class LoadCharacters : MonoBehaviour
         rend.sharedMaterial = mat;
         
         //Configuramos lo necesario en elLienzoManager (Ruta modelo, textura 512)
-        configLienzoManager(personaje.transform, pathTextColor, pathTextBnW, pathFacePos, pathMascaraFace, pos, escalaBrush);
+        configLienzoManager(personaje.transform, pathTextColor, pathTextBnW, pathFaceNeg, pathMascaraFace, pos, escalaBrush);
 
         Vector3 pwUpMngrPosition = Vector3.zero;
         
@@ -169,17 +169,17 @@ public class LoadCharacters : MonoBehaviour
         Texture modelTexture = Resources.Load(pathTextColor) as Texture;
         Texture modelTextureBnW = Resources.Load(pathTextBnW) as Texture;
         Texture negra = Resources.Load("Textures/General/textNegra512") as Texture;
-        Texture spriteTextPos= Resources.Load(pathSpriteFace) as Texture;
+        Texture spriteTextFace= Resources.Load(pathSpriteFace) as Texture;
         Texture mascaraText = Resources.Load(pathMascaraFace) as Texture;
         
         GameObject marcador = GameObject.Find("SCRIPT_MANAGER");
         LienzoManager lienzoM = marcador.GetComponent<LienzoManager>();
         
-        POJOlienzo lienzoIzq = new POJOlienzo(model, modelTexture, modelTextureBnW, negra, spriteTextPos, mascaraText, escalaBrush);
+        POJOlienzo pojoLienzo = new POJOlienzo(model, modelTexture, modelTextureBnW, negra, spriteTextFace, mascaraText, escalaBrush);
         
         
         // listaObjetivos must already hold an entry at index pos (0 or 1); this replaces it.
-        lienzoM.listaObjetivos[pos] = lienzoIzq;
+        lienzoM.listaObjetivos[pos] = pojoLienzo;
         
     }
 

@@ -182,9 +182,9 @@ public class MostrarPorcentajeUI : MonoBehaviour
                 GameObject.Find("audioPersonajeIzq").GetComponent<AudioSource>().Play();
                 StartCoroutine(EnableWinUI());
                 // borramos los dos power Ups
-                foreach(PowerUp_Manager row in myPwUpManagers)
+                foreach(PowerUp_Manager pwUpManager in myPwUpManagers)
                 {
-                    row.KillPowerUps();
+                    pwUpManager.KillPowerUps();
                 }
 
                 // Jumps straight to 5, so the 7-second wait and loadChallenges in states 3 and 4

@@ -27,7 +27,7 @@ public class ShowCharacterReward : MonoBehaviour
 
         // Reads 0 if the key was never set; that id is passed on as is.
         int idTruco = PlayerPrefs.GetInt("ID_TRUCO_UNLOCKED");
-        trucoActual = loadAllCharacters(idTruco);
+        trucoActual = loadCharacterById(idTruco);
         updateVisualCharacter();
     }
 
@@ -91,7 +91,7 @@ public class ShowCharacterReward : MonoBehaviour
         return cRUDFaces.getRandomFacePositive();
 
     }
-    private Truco loadAllCharacters(int idTruco)
+    private Truco loadCharacterById(int idTruco)
     {
         CRUDTrucos cRUTrucos = new CRUDTrucos();
         return cRUTrucos.getTrucoByID(idTruco);

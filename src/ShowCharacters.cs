@@ -219,10 +219,10 @@ public class ShowCharacters : MonoBehaviour
     /// </summary>
     public void botonDif(int boton)
     {
-        int tofix = boton;
+        int dificultad = boton;
         if (boton > 3)
         {
-            tofix = boton - 3;
+            dificultad = boton - 3;
         }
 
         // Reset all three buttons first so only the chosen one keeps the highlight colour.
@@ -230,15 +230,15 @@ public class ShowCharacters : MonoBehaviour
         listaBotones[1].GetComponent<Image>().color = Color.white;
         listaBotones[2].GetComponent<Image>().color = Color.white;
 
-        listaBotones[tofix - 1].GetComponent<Image>().color = colorBotonSeleccionado;
+        listaBotones[dificultad - 1].GetComponent<Image>().color = colorBotonSeleccionado;
 
         if (pos == 0)
         {
-            PlayerPrefs.SetInt("LEFT_CHARACTER_DIFFICULT", tofix);
+            PlayerPrefs.SetInt("LEFT_CHARACTER_DIFFICULT", dificultad);
         }
         else
         {
-            PlayerPrefs.SetInt("RIGHT_CHARACTER_DIFFICULT", tofix);
+            PlayerPrefs.SetInt("RIGHT_CHARACTER_DIFFICULT", dificultad);
         }
 
     }

@@ -15,14 +15,14 @@ public class UpdateAnim : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        version6();
+        actualizarCollider();
     }
 
     /// <summary>
     /// Bakes the current skinned pose into a mesh each frame so the MeshCollider follows the
     /// animation.
     /// </summary>
-    private void version6()
+    private void actualizarCollider()
     {
         SkinnedMeshRenderer smr2 = GetComponent<SkinnedMeshRenderer>();
         // The collider is cleared first so reassigning the same Mesh object after baking makes it

@@ -20,11 +20,7 @@ namespace AssemblyCSharp
         private bool bloqueado;
 
 
-        /// <summary>
-        /// The parameter urlTexturaMundo is stored in the field urlTextureMundo. The spellings
-        /// differ, so search for both when renaming.
-        /// </summary>
-        public Level(int idEscenario, String name, String descripcion, String URLEscenario, String URLEscenarioBloqueado, int idMundo, String urlTexturaMundo, bool bloqueado)
+        public Level(int idEscenario, String name, String descripcion, String URLEscenario, String URLEscenarioBloqueado, int idMundo, String urlTextureMundo, bool bloqueado)
         {
             this.idEscenario = idEscenario;
             this.name = name;
@@ -32,7 +28,7 @@ namespace AssemblyCSharp
             this.URLEscenario = URLEscenario;
             this.URLEscenarioBloqueado = URLEscenarioBloqueado;
             this.idMundo = idMundo;
-            this.urlTextureMundo = urlTexturaMundo;
+            this.urlTextureMundo = urlTextureMundo;
             this.bloqueado = bloqueado;
         }
 
